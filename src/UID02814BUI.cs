@@ -266,6 +266,8 @@ public class UID02814BUI : Ixlelin.Framework.Business.BaseAction{
        // The view must read the request first, because the database name, event arguments and
        // logon id below all come from it.
        _UID02814BV.OnInit(objHttpContext);
+       // ACTIVETAB restores the saved grid state into the grid that the view renders.
+       oWebWxfPanel = _UID02814BV.ZZWxfPanel;
        base.DbName  = _UID02814BV.DbName; 
        base.DbName  = _UID02814BV.DbName; 
        base.ZZEventArgs      = _UID02814BV.ZZEventArgs;

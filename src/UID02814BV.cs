@@ -987,6 +987,10 @@ namespace Ixlelin.UserPanel
 			set{ objWebPanels=value;}
 		}
 
+        public WebCellsPanel ZZWxfPanel {
+			get{ return _WebCellsPanel;}
+		}
+
         public string DbName {
 			get{ return _DbName;}
 			set{ _DbName=value;}

@@ -45,11 +45,17 @@ namespace Ixlelin.Framework.Util
             return objContext.Request.Form[cName] ?? objContext.Request.QueryString[cName] ?? "";
         }
 
-        /// <summary>The database file named by the DbName setting, relative to the application's folder.</summary>
+        static string _DbName;
+
+        /// <summary>
+        /// The database file named by the DbName setting, relative to the application's folder; read
+        /// once, since Mono's configuration is the web host's once System.Web has started.
+        /// </summary>
         public static string DbName()
         {
-            string cName = ConfigurationManager.AppSettings["DbName"] ?? "";
-            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, cName);
+            if (_DbName == null)
+                _DbName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["DbName"] ?? "");
+            return _DbName;
         }
     }
 
