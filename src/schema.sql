@@ -68,6 +68,8 @@ INSERT INTO ZZCAPTION VALUES
   ('UID02814B', 'lbl_TRANS_UDFX3', 'Colour'), ('UID02814B', 'lbl_TRANS_QTY', 'Quantity'),
   ('UID02814B', 'lbl_TRANS_RMK', 'Remark'),
   ('UID02814B', 'lbl_TRANS_UDFS01', 'Size 1'), ('UID02814B', 'lbl_TRANS_UDFS02', 'Size 2'), ('UID02814B', 'lbl_TRANS_UDFS03', 'Size 3'), ('UID02814B', 'lbl_TRANS_UDFS04', 'Size 4'), ('UID02814B', 'lbl_TRANS_UDFS05', 'Size 5'), ('UID02814B', 'lbl_TRANS_UDFS06', 'Size 6'), ('UID02814B', 'lbl_TRANS_UDFS07', 'Size 7'), ('UID02814B', 'lbl_TRANS_UDFS08', 'Size 8'), ('UID02814B', 'lbl_TRANS_UDFS09', 'Size 9'), ('UID02814B', 'lbl_ZZLOOKUP_ANY_COLUMN', 'Any column'),
+  ('UID02814B', 'lbl_USECURITY_CODE1', 'Security Code 1'), ('UID02814B', 'lbl_USECURITY_CODE2', 'Security Code 2'), ('UID02814B', 'lbl_USECURITY_CODE3', 'Security Code 3'), ('UID02814B', 'lbl_USECURITY_CODE4', 'Security Code 4'), ('UID02814B', 'lbl_USECURITY_CODE5', 'Security Code 5'), ('UID02814B', 'lbl_USECURITY_CODE6', 'Security Code 6'), ('UID02814B', 'lbl_USECURITY_RIGHT', 'Security Right'), ('UID02814B', 'lbl_USTAGE_CODE', 'Stage'), ('UID02814B', 'lbl_UZADD_DATE', 'Added'), ('UID02814B', 'lbl_UZADD_USER', 'Added By'), ('UID02814B', 'lbl_UZCHG_DATE', 'Changed'), ('UID02814B', 'lbl_UZCHG_USER', 'Changed By'), ('UID02814B', 'lbl_XUID_CODE', 'Screen'),
+  ('', 'lbl_Date_Column_Title', 'yyyy-mm-dd'),
   ('', 'btn_FIRST', 'First'), ('', 'btn_PREV', 'Previous'), ('', 'btn_NEXT', 'Next'), ('', 'btn_LAST', 'Last'),
   ('', 'btn_NEW', 'New'), ('', 'btn_EDIT', 'Edit'), ('', 'btn_ADDNEW', 'Save New'), ('', 'btn_UPDATE', 'Save'),
   ('', 'btn_DELETE', 'Delete'), ('', 'btn_CANCEL', 'Cancel'), ('', 'lbl_UID02814A', 'Document'),

@@ -59,6 +59,7 @@ public class PageTests
         string added = PageDriver.Post(html, "DEFAULT", "ADDNEW");
         Assert.Equal("IN", PageDriver.Value(added, "Txt_VARIABLE_TRANS_CODE"));
         Assert.True(PageDriver.Editable(added, "Txt_UDTDTLM_ITEM_NO"));
+        Assert.Contains("<datalist id=\"lst_Txt_UDTDTLM_ITEM_NO\"><option value=\"P1\"><option value=\"P2\"></datalist>", added);
         added = PageDriver.Post(added, "DEFAULT", "ADDNEW", "", Fields("Txt_UDTDTLM_ITEM_NO", "P2"));
         Assert.Equal(new[] { "Cap", "BOX" }, new[] { PageDriver.Value(added, "Txt_VARIABLE_ITEM_NAME01"), PageDriver.Value(added, "Txt_UDTDTLM_UOM_CODE") });
         added = PageDriver.Post(added, "ADDNEW", "VIEW", "", Fields("Txt_UDTDTLM_TRANS_UDFX3", "BLU", "Txt_UDTDTLM_TRANS_UDFS02", "4"));
