@@ -49,7 +49,9 @@ public class PageTests
         Assert.Equal(15, keys.Count);
         Assert.Equal(keys[0], pointer);
         Assert.Contains(" 1 / 2 ", html);
-        Assert.Single(PageDriver.GridKeys(PageDriver.Post(html, "", "VIEW", "", Fields("Wxf_PAGE", "2")), out pointer));
+        string page2 = PageDriver.Post(html, "", "VIEW", "", Fields("Wxf_PAGE", "2"));
+        Assert.Single(PageDriver.GridKeys(page2, out pointer));
+        Assert.Single(PageDriver.GridKeys(PageDriver.Post(page2, "RETRIEVE:ACTIVETAB", "VIEW", "", Fields("Wxf_PAGE", "")), out pointer));
     }
 
     [Fact]
