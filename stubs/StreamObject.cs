@@ -32,7 +32,6 @@ namespace Dot.StreamObject
         readonly Dictionary<string, object> _Values = new Dictionary<string, object>();
 
         public void setValue(string cName, object objValue) { _Values[cName] = objValue; }
-        public bool Contains(string cName) { return _Values.ContainsKey(cName); }
         public IEnumerable<string> Names { get { return _Values.Keys; } }
 
         public string getValue(string cName)
@@ -173,12 +172,6 @@ namespace Dot.StreamObject
                 new[] { new KeyValuePair<string, object>("@t", cTable) }, 0).Select(r => (string)r[0]).ToList();
         }
 
-        internal List<string> TableColumns(string cTable)
-        {
-            return Query("SELECT name FROM pragma_table_info(@t)",
-                new[] { new KeyValuePair<string, object>("@t", cTable) }, 0).Select(r => (string)r[0]).ToList();
-        }
-
         public List<EntityObject> RetrieveEntitys(CriteriaRetrieve objCriteria)
         {
             return RetrieveEntitys<EntityObject>(objCriteria);
@@ -188,7 +181,7 @@ namespace Dot.StreamObject
         {
             EntityMap objMap = EntityMap.Of(objCriteria.EntityType);
             List<KeyValuePair<string, object>> aParameters = new List<KeyValuePair<string, object>>();
-            string cSQL = "SELECT " + string.Join(", ", objMap.Columns.Select(c => Quote(c.Key))) + " FROM " + Quote(objMap.Table);
+            string cSQL = objMap.SelectSql;
             string cWhere = objCriteria.WhereClause(aParameters);
             if (cWhere != "") cSQL += " WHERE " + cWhere;
             if (objCriteria.Orders.Count > 0)
@@ -215,7 +208,7 @@ namespace Dot.StreamObject
         {
             EntityMap objMap = EntityMap.Of(objEntity.GetType());
             List<KeyValuePair<string, object>> aParameters;
-            string cSQL = "SELECT " + string.Join(", ", objMap.Columns.Select(c => Quote(c.Key))) + " FROM " + Quote(objMap.Table)
+            string cSQL = objMap.SelectSql
                 + " WHERE " + KeyClause(objMap, objEntity, out aParameters);
             object[] aRow = Query(cSQL, aParameters, 1).FirstOrDefault();
             objEntity.Verified = aRow != null;
@@ -300,6 +293,11 @@ namespace Dot.StreamObject
                 if (objMap.Table == null) throw new ArgumentException(objType.Name + " maps no table");
                 return _Maps[objType] = objMap;
             }
+        }
+
+        public string SelectSql
+        {
+            get { return "SELECT " + string.Join(", ", Columns.Select(c => StreamContext.Quote(c.Key))) + " FROM " + StreamContext.Quote(Table); }
         }
 
         /// <summary>The column's name as mapped ("TABLE.COLUMN" or "COLUMN"), or null when it is not one.</summary>
