@@ -34,10 +34,11 @@ CREATE TABLE ZZCDF (
   COLUMN_NULLABLE TEXT, LABEL_ID TEXT, CDF_NAME01 TEXT, ORDINAL INTEGER, PRIMARY KEY (UID_CODE, CDF_CODE));
 -- Field dependencies: leaving CONTROL_NAME refreshes the screen, since DEPEND_NAME follows it.
 CREATE TABLE ZZDEPEND (UID_CODE TEXT, CONTROL_NAME TEXT, DEPEND_NAME TEXT, PRIMARY KEY (UID_CODE, CONTROL_NAME, DEPEND_NAME));
--- Buttons of a button set: the event each posts, the view status it asks for, the data statuses it shows in.
+-- Buttons of a button set: the event each posts, the view status it asks for, the data statuses and the
+-- view statuses it shows in (empty: any), and the options it posts (New: the fields the new line keeps).
 CREATE TABLE ZZBTNS (
   BTNS_CODE TEXT, BTN_CODE TEXT, BTN_CLASS_CODE TEXT, ORDINAL INTEGER, LABEL_ID TEXT, EVENT_ARGS TEXT,
-  EVENT_STATUS TEXT, DATA_STATUS_CODE TEXT, PRIMARY KEY (BTNS_CODE, BTN_CODE));
+  EVENT_STATUS TEXT, DATA_STATUS_CODE TEXT, VIEW_STATUS_CODE TEXT, EVENT_OPTS TEXT, PRIMARY KEY (BTNS_CODE, BTN_CODE));
 CREATE TABLE ZZTAB (TAB_GROUP TEXT, UID_CODE TEXT, ORDINAL INTEGER, LABEL_ID TEXT, PRIMARY KEY (TAB_GROUP, UID_CODE));
 
 INSERT INTO ZZSQL VALUES ('QID02814B', 'UDTDTLM', 'UDTDTLM.UDT_DT');
@@ -48,16 +49,16 @@ INSERT INTO ZZSQLCOL VALUES
   ('QID02814B', 7, 'UDTDTLM', 'TRANS_UDFX3', 'TRANS_UDFX3'), ('QID02814B', 8, 'UDTDTLM', 'TRANS_QTY', 'TRANS_QTY'),
   ('QID02814B', 9, 'UDTDTLM', 'TRANS_RMK', 'TRANS_RMK');
 INSERT INTO ZZBTNS VALUES
-  ('BASIC', 'FIRST', 'TOOLBAR', 1, 'btn_FIRST', 'RETRIEVE:FIRST', 'VIEW', ''),
-  ('BASIC', 'PREV', 'TOOLBAR', 2, 'btn_PREV', 'RETRIEVE:PREV', 'VIEW', 'Verified'),
-  ('BASIC', 'NEXT', 'TOOLBAR', 3, 'btn_NEXT', 'RETRIEVE:NEXT', 'VIEW', 'Verified'),
-  ('BASIC', 'LAST', 'TOOLBAR', 4, 'btn_LAST', 'RETRIEVE:LAST', 'VIEW', ''),
-  ('BASIC', 'NEW', 'TOOLBAR', 5, 'btn_NEW', 'DEFAULT', 'ADDNEW', ''),
-  ('BASIC', 'EDIT', 'TOOLBAR', 6, 'btn_EDIT', 'RETRIEVE', 'UPDATE', 'Verified'),
-  ('BASIC', 'ADDNEW', 'TOOLBAR', 7, 'btn_ADDNEW', 'ADDNEW', 'VIEW', 'Unproven'),
-  ('BASIC', 'UPDATE', 'TOOLBAR', 8, 'btn_UPDATE', 'UPDATE', 'VIEW', 'Verified'),
-  ('BASIC', 'DELETE', 'TOOLBAR', 9, 'btn_DELETE', 'DELETE', 'VIEW', 'Verified'),
-  ('BASIC', 'CANCEL', 'TOOLBAR', 10, 'btn_CANCEL', 'RETRIEVE:CANCEL', 'VIEW', '');
+  ('BASIC', 'FIRST', 'TOOLBAR', 1, 'btn_FIRST', 'RETRIEVE:FIRST', 'VIEW', '', '', ''),
+  ('BASIC', 'PREV', 'TOOLBAR', 2, 'btn_PREV', 'RETRIEVE:PREV', 'VIEW', 'Verified', '', ''),
+  ('BASIC', 'NEXT', 'TOOLBAR', 3, 'btn_NEXT', 'RETRIEVE:NEXT', 'VIEW', 'Verified', '', ''),
+  ('BASIC', 'LAST', 'TOOLBAR', 4, 'btn_LAST', 'RETRIEVE:LAST', 'VIEW', '', '', ''),
+  ('BASIC', 'NEW', 'TOOLBAR', 5, 'btn_NEW', 'DEFAULT', 'ADDNEW', '', '', 'Txt_UDTDTLM_UDT_NO'),
+  ('BASIC', 'EDIT', 'TOOLBAR', 6, 'btn_EDIT', 'RETRIEVE', 'UPDATE', 'Verified', '', ''),
+  ('BASIC', 'ADDNEW', 'TOOLBAR', 7, 'btn_ADDNEW', 'ADDNEW', 'VIEW', '', 'ADDNEW', ''),
+  ('BASIC', 'UPDATE', 'TOOLBAR', 8, 'btn_UPDATE', 'UPDATE', 'VIEW', '', 'UPDATE', ''),
+  ('BASIC', 'DELETE', 'TOOLBAR', 9, 'btn_DELETE', 'DELETE', 'VIEW', 'Verified', '', ''),
+  ('BASIC', 'CANCEL', 'TOOLBAR', 10, 'btn_CANCEL', 'RETRIEVE:CANCEL', 'VIEW', '', '', '');
 INSERT INTO ZZTAB VALUES ('UID02814', 'UID02814A', 1, 'lbl_UID02814A'), ('UID02814', 'UID02814B', 2, 'lbl_UID02814B');
 INSERT INTO ZZCAPTION VALUES
   ('UID02814B', 'lbl_UDT_NO', 'Document No.'), ('UID02814B', 'lbl_UDT_DT', 'Line Key'),

@@ -225,7 +225,7 @@ namespace Ixlelin.Framework.UI
         }
     }
 
-    /// <summary>Buttons: caption, the event each posts and the view status it asks for.</summary>
+    /// <summary>Buttons: caption, the event each posts, the view status it asks for, its options and the view statuses it shows in.</summary>
     public class WebBTNS
     {
         internal readonly List<string[]> Buttons = new List<string[]>();
@@ -248,7 +248,8 @@ namespace Ixlelin.Framework.UI
             objCaptions.Load(Trans);
             XWebBTNS = new WebBTNS();
             foreach (VContexts b in objBTNS.BTNS)
-                XWebBTNS.Buttons.Add(new[] { b.getValue("BTN_CODE"), objCaptions.Caption(UID_CODE, b.getValue("LABEL_ID")), b.getValue("EVENT_ARGS"), b.getValue("EVENT_STATUS") });
+                XWebBTNS.Buttons.Add(new[] { b.getValue("BTN_CODE"), objCaptions.Caption(UID_CODE, b.getValue("LABEL_ID")), b.getValue("EVENT_ARGS"), b.getValue("EVENT_STATUS"),
+                    b.getValue("EVENT_OPTS"), b.getValue("VIEW_STATUS_CODE") });
         }
     }
 
@@ -437,7 +438,11 @@ namespace Ixlelin.Framework.UI
         public void OnInit(HttpContext objHttpContext)
         {
             _Path = objHttpContext.Request.Path;
-            foreach (AComponent c in _Forms.SelectMany(f => f.Objects).Where(c => c.Posted))
+            // New (DEFAULT asking for ADDNEW from another view status) starts an empty line: only the
+            // fields its options name keep their posted values.
+            string[] aKept = Posted(objHttpContext, "ZZEventArgs") == "DEFAULT" && Posted(objHttpContext, "ZZEventStatus") == "ADDNEW"
+                && Posted(objHttpContext, "ZZVIEW_STATUS_CODE") != "ADDNEW" ? (Posted(objHttpContext, "ZZEventOpts") ?? "").Split(';') : null;
+            foreach (AComponent c in _Forms.SelectMany(f => f.Objects).Where(c => c.Posted && (aKept == null || aKept.Contains(c.Name))))
             {
                 string cValue = Posted(objHttpContext, c.Name);
                 if (cValue != null) c.Text = cValue;
@@ -477,8 +482,9 @@ namespace Ixlelin.Framework.UI
             }
 
             sb.Append("<div class=\"toolbar\">");
-            foreach (string[] b in _ToolBar.Buttons)
-                sb.Append("<button type=\"button\"" + Attr("name", "Btn_" + b[0]) + Attr("onclick", Fire(b[2], b[3], "")) + ">" + HttpUtility.HtmlEncode(b[1]) + "</button> ");
+            // A button that names view statuses shows only in those (Save New in ADDNEW, Save in UPDATE).
+            foreach (string[] b in _ToolBar.Buttons.Where(b => b[5] == "" || b[5].Split(';').Contains(VIEW_STATUS_CODE ?? "")))
+                sb.Append("<button type=\"button\"" + Attr("name", "Btn_" + b[0]) + Attr("onclick", Fire(b[2], b[3], b[4])) + ">" + HttpUtility.HtmlEncode(b[1]) + "</button> ");
             sb.Append("</div><div class=\"tabs\">");
             foreach (KeyValuePair<string, string> t in _Panels.Tabs)
                 sb.Append(t.Key == UID_CODE

@@ -56,6 +56,15 @@ static class PageDriver
         return Open(aFields);
     }
 
+    /// <summary>Clicks a toolbar button: what its script posts, with fields changed first.</summary>
+    public static string Click(string cHtml, string cButton, Dictionary<string, string> aChanges = null)
+    {
+        string cTag = Regex.Match(cHtml, "<button [^>]*name=\"Btn_" + cButton + "\"[^>]*>").Value;
+        Match m = Regex.Match(Attr(cTag, "onclick") ?? "", "^ZZFire\\('([^']*)','([^']*)','([^']*)'\\)$");
+        if (!m.Success) throw new System.InvalidOperationException("no button " + cButton);
+        return Post(cHtml, m.Groups[1].Value, m.Groups[2].Value, m.Groups[3].Value, aChanges);
+    }
+
     public static string Attr(string cTag, string cName)
     {
         Match m = Regex.Match(cTag, " " + cName + "=\"([^\"]*)\"");

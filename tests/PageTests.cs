@@ -17,8 +17,8 @@ public class PageTests
     /// <summary>Adds lines to D001 through the page: New, the item and colour, a size, Save New.</summary>
     static string AddLine(string cHtml, string cItem, string cColour, string cSize)
     {
-        string cNew = PageDriver.Post(cHtml, "DEFAULT", "ADDNEW");
-        return PageDriver.Post(cNew, "ADDNEW", "VIEW", "", Fields("Txt_UDTDTLM_ITEM_NO", cItem, "Txt_UDTDTLM_TRANS_UDFX3", cColour, "Txt_UDTDTLM_TRANS_UDFS01", cSize));
+        string cNew = PageDriver.Click(cHtml, "NEW");
+        return PageDriver.Click(cNew, "ADDNEW", Fields("Txt_UDTDTLM_ITEM_NO", cItem, "Txt_UDTDTLM_TRANS_UDFX3", cColour, "Txt_UDTDTLM_TRANS_UDFS01", cSize));
     }
 
     static void Seed(int nLines)
@@ -58,7 +58,7 @@ public class PageTests
     public void A_new_line_is_defaulted_saved_edited_and_deleted()
     {
         string html = PageDriver.Enter("LB-ADMIN", "D001");
-        string added = PageDriver.Post(html, "DEFAULT", "ADDNEW");
+        string added = PageDriver.Click(html, "NEW");
         Assert.Equal("IN", PageDriver.Value(added, "Txt_VARIABLE_TRANS_CODE"));
         Assert.True(PageDriver.Editable(added, "Txt_UDTDTLM_ITEM_NO"));
         Assert.Contains("<datalist id=\"lst_Txt_UDTDTLM_ITEM_NO\"><option value=\"P1\"><option value=\"P2\"></datalist>", added);
@@ -111,7 +111,7 @@ public class PageTests
     public void Errors_show_on_the_page_and_roll_the_change_back()
     {
         string html = PageDriver.Enter("LB-ADMIN", "D001");
-        string missing = PageDriver.Post(PageDriver.Post(html, "DEFAULT", "ADDNEW"), "ADDNEW", "VIEW", "", Fields("Txt_UDTDTLM_TRANS_UDFS01", "1"));
+        string missing = PageDriver.Click(PageDriver.Click(html, "NEW"), "ADDNEW", Fields("Txt_UDTDTLM_TRANS_UDFS01", "1"));
         Assert.Contains("ITEM_NO: DataMiss", missing);
         Assert.Contains("TRANS_UDFX3: DataMiss", missing);
         Assert.True(PageDriver.Editable(missing, "Txt_UDTDTLM_ITEM_NO"));
@@ -121,6 +121,32 @@ public class PageTests
         Assert.Equal("", TestDb.Scalar("SELECT LAST_NO FROM ZZKEYSERIAL"));
         TestDb.Exec("DELETE FROM ZZDOCSRIGHT WHERE LOGON_ID = 'ADMIN' AND RIGHT_CODE = 'ADDNEW'");
         Assert.Contains("UID02814B: NotAddnewRight", AddLine(html, "P1", "RED", "1"));
+    }
+
+    [Fact]
+    public void New_starts_an_empty_line_of_the_same_document()
+    {
+        Seed(1);
+        TestDb.Exec("INSERT INTO ZZDEFAULT VALUES ('UID02814B', 'TRANS_RMK', 'checked in')");
+        string added = PageDriver.Click(PageDriver.Enter("LB-ADMIN", "D001"), "NEW");
+        string[] fields = { "Txt_UDTDTLM_UDT_NO", "Txt_VARIABLE_TRANS_CODE", "Txt_UDTDTLM_UDT_DT", "Txt_UDTDTLM_ITEM_NO", "Txt_UDTDTLM_UOM_CODE",
+            "Txt_VARIABLE_ITEM_NAME01", "Txt_UDTDTLM_TRANS_UDFX3", "Txt_UDTDTLM_TRANS_UDFS01", "Txt_UDTDTLM_TRANS_RMK" };
+        Assert.Equal(new[] { "D001", "IN", "", "", "", "", "", "0", "checked in" }, fields.Select(n => PageDriver.Value(added, n)));
+        Assert.DoesNotContain("name=\"Btn_UPDATE\"", added);
+        added = PageDriver.Post(added, "DEFAULT", "ADDNEW", "", Fields("Txt_UDTDTLM_ITEM_NO", "P1", "Txt_UDTDTLM_TRANS_UDFX3", "BLU"));
+        Assert.Equal(new[] { "Shirt", "BLU" }, new[] { PageDriver.Value(added, "Txt_VARIABLE_ITEM_NAME01"), PageDriver.Value(added, "Txt_UDTDTLM_TRANS_UDFX3") });
+    }
+
+    [Fact]
+    public void A_failed_save_can_be_corrected_and_saved()
+    {
+        Seed(1);
+        string edit = PageDriver.Click(PageDriver.Enter("LB-ADMIN", "D001"), "EDIT");
+        string failed = PageDriver.Click(edit, "UPDATE", Fields("Txt_UDTDTLM_TRANS_UDFX3", "PINK"));
+        Assert.Contains("TRANS_UDFX3: DataNotFd", failed);
+        Assert.DoesNotContain("name=\"Btn_ADDNEW\"", failed);
+        PageDriver.Click(failed, "UPDATE", Fields("Txt_UDTDTLM_TRANS_UDFX3", "BLU"));
+        Assert.Equal("BLU", TestDb.Scalar("SELECT TRANS_UDFX3 FROM UDTDTLM"));
     }
 
     [Fact]
