@@ -63,12 +63,10 @@ public class UID02814BUI : Ixlelin.Framework.Business.BaseAction{
             }else
             {
                 _XEventArgs.Data["LOOKUP_DATA"] = _UID02814BV.ZZLookup;
-                // With no column chosen, the lookup searches UDT_DT.
+                // With no column chosen, the lookup searches UDT_DT; the saved column stays empty.
                 _XEventArgs.Data["LOOKUP_COLUMN_NAME"] ="UDT_DT";
                 _UID02814BV.ZZPanels["UID02814B","lookup"] = _UID02814BV.ZZLookup;
-                // This stores the lookup text as the saved column, which differs from the other
-                // two branches that store the column name.
-                _UID02814BV.ZZPanels["UID02814B", "column"] = _UID02814BV.ZZLookup ;
+                _UID02814BV.ZZPanels["UID02814B", "column"] = _UID02814BV.ZZWebOption ;
             }
         }else if (cDefined_Code == "PICKUP")
         {
@@ -247,6 +245,7 @@ public class UID02814BUI : Ixlelin.Framework.Business.BaseAction{
         }
         catch(Exception ex1)
         {
+            _UID02814BV.Exceptions.Add(new LogisticException("UID02814B", ex1.Message, ""));
             ZZTrace.Error(ZFILE_NAME,ex1);
             try{
                base.Trans.RollBack();

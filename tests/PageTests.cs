@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using Ixlelin.Framework.Util;
+using Mono.Data.Sqlite;
 using Xunit;
 
 /// <summary>The jobs of the page, run through UID02814BUI as the web host runs it, posted as a browser posts.</summary>
@@ -102,6 +104,9 @@ public class PageTests
         string pointer;
         Assert.Single(PageDriver.GridKeys(found, out pointer));
         Assert.Equal("line 3", PageDriver.Value(PageDriver.Post(found, "RETRIEVE:ACTIVETAB", "VIEW", "", Fields("Txt_Lookup", "")), "Txt_Lookup"));
+        string plain = PageDriver.Open(Fields("ZZLiveBlock", "LB-ADMIN", "ZZPanel:UID02814A:XUDT_NO", "D001", "ZZEventArgs", "RETRIEVE:LOOKUP", "Txt_Lookup", "K002"));
+        string again = PageDriver.Post(PageDriver.Post(plain, "RETRIEVE:ACTIVETAB", "VIEW"), "RETRIEVE:LOOKUP", "VIEW");
+        Assert.Equal("K002", PageDriver.Value(again, "Txt_UDTDTLM_UDT_DT"));
 
         List<string> keys = PageDriver.GridKeys(html, out pointer);
         Assert.Equal("K002", PageDriver.Value(PageDriver.Post(html, "RETRIEVE:PICKUP", "VIEW", keys[1]), "Txt_UDTDTLM_UDT_DT"));
@@ -119,6 +124,13 @@ public class PageTests
         Assert.Contains("TRANS_QTY: DataMiss", AddLine(html, "P1", "RED", "0"));
         Assert.Equal("0", TestDb.Scalar("SELECT COUNT(*) FROM UDTDTLM"));
         Assert.Equal("", TestDb.Scalar("SELECT LAST_NO FROM ZZKEYSERIAL"));
+        using (SqliteConnection other = new SqliteConnection("Data Source=" + ZZGeneral.DbName()))
+        {
+            other.Open();
+            using (SqliteCommand cmd = other.CreateCommand()) { cmd.CommandText = "BEGIN IMMEDIATE"; cmd.ExecuteNonQuery(); }
+            Assert.Contains("<ul class=\"exceptions\"><li>UID02814B: ", PageDriver.Click(missing, "ADDNEW", Fields("Txt_UDTDTLM_ITEM_NO", "P1", "Txt_UDTDTLM_TRANS_UDFX3", "RED")));
+        }
+        Assert.Equal("0", TestDb.Scalar("SELECT COUNT(*) FROM UDTDTLM"));
         TestDb.Exec("DELETE FROM ZZDOCSRIGHT WHERE LOGON_ID = 'ADMIN' AND RIGHT_CODE = 'ADDNEW'");
         Assert.Contains("UID02814B: NotAddnewRight", AddLine(html, "P1", "RED", "1"));
     }
