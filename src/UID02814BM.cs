@@ -320,7 +320,7 @@ namespace Ixlelin.UserPanel
 
             QueryRows qryRows = new QueryRows(this.Trans);
             qryRows.CommandText = objQL.SQLStatement;
-            qryRows.Top = 10;
+            qryRows.Top = objEventArgs.Top + 1;
             qryRows.Open();
 
             Wxf objWxf = new Wxf();
@@ -718,6 +718,7 @@ String PK_DATA = "";
             this.objCondition = this.objRetrieveEntity.NewCondition() as Condition;
             this.objCondition.Equals("UDT_DT", _Entity.UDT_DT);
 
+            this._DataPermission.TABLE_NAME = "UDTDTLM";
             this._DataPermission.UpdateCondition(this.objCondition);                
 			
             EntityObject objEntity = this.Trans.RetrieveEntity(this.objRetrieveEntity);

@@ -191,7 +191,7 @@ public class BusinessTests
         Assert.Equal(6, w.Rows.Count);
         Assert.All(w.Rows, r => Assert.Equal("D002", r.getValue("UDT_NO")));
         Assert.Equal(ZZGeneral.Base64Encoder("UDT_DT=" + w.Rows[0].getValue("UDT_DT")), w.Rows[0].getValue("PK_DATA"));
-        Assert.Equal(10, m.Search(new XEventArgs { Top = 100 }, new UID02814BE()).Wxf.Rows.Count);
+        Assert.Equal(12, m.Search(new XEventArgs { Top = 100 }, new UID02814BE()).Wxf.Rows.Count);
         Assert.Equal(3, m.Search(new XEventArgs { Top = 2 }, new UID02814BE()).Wxf.Rows.Count);
     }
 
