@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Ixlelin.Framework.Util;
 using Mono.Data.Sqlite;
 using Xunit;
 
@@ -124,9 +123,8 @@ public class PageTests
         Assert.Contains("TRANS_QTY: DataMiss", AddLine(html, "P1", "RED", "0"));
         Assert.Equal("0", TestDb.Scalar("SELECT COUNT(*) FROM UDTDTLM"));
         Assert.Equal("", TestDb.Scalar("SELECT LAST_NO FROM ZZKEYSERIAL"));
-        using (SqliteConnection other = new SqliteConnection("Data Source=" + ZZGeneral.DbName()))
+        using (SqliteConnection other = TestDb.Connect())
         {
-            other.Open();
             using (SqliteCommand cmd = other.CreateCommand()) { cmd.CommandText = "BEGIN IMMEDIATE"; cmd.ExecuteNonQuery(); }
             Assert.Contains("<ul class=\"exceptions\"><li>UID02814B: ", PageDriver.Click(missing, "ADDNEW", Fields("Txt_UDTDTLM_ITEM_NO", "P1", "Txt_UDTDTLM_TRANS_UDFX3", "RED")));
         }

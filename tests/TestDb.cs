@@ -35,20 +35,22 @@ INSERT INTO COLORTM VALUES ('RED'), ('BLU');";
     public static void Exec(string cSQL)
     {
         foreach (StreamContext t in Opened) t.RollBack();
-        using (SqliteConnection c = new SqliteConnection("Data Source=" + ZZGeneral.DbName()))
-        {
-            c.Open();
-            using (SqliteCommand cmd = c.CreateCommand()) { cmd.CommandText = cSQL; cmd.ExecuteNonQuery(); }
-        }
+        using (SqliteConnection c = Connect())
+        using (SqliteCommand cmd = c.CreateCommand()) { cmd.CommandText = cSQL; cmd.ExecuteNonQuery(); }
     }
 
     public static string Scalar(string cSQL)
     {
-        using (SqliteConnection c = new SqliteConnection("Data Source=" + ZZGeneral.DbName()))
-        {
-            c.Open();
-            using (SqliteCommand cmd = c.CreateCommand()) { cmd.CommandText = cSQL; return System.Convert.ToString(cmd.ExecuteScalar()); }
-        }
+        using (SqliteConnection c = Connect())
+        using (SqliteCommand cmd = c.CreateCommand()) { cmd.CommandText = cSQL; return System.Convert.ToString(cmd.ExecuteScalar()); }
+    }
+
+    /// <summary>An open connection of its own to the test database, beside the logics' contexts.</summary>
+    public static SqliteConnection Connect()
+    {
+        SqliteConnection c = new SqliteConnection("Data Source=" + ZZGeneral.DbName());
+        c.Open();
+        return c;
     }
 
     /// <summary>The business rules as the action joins them: a writeable context, the logon, Initialize.</summary>
