@@ -320,7 +320,7 @@ namespace Ixlelin.UserPanel
 
             QueryRows qryRows = new QueryRows(this.Trans);
             qryRows.CommandText = objQL.SQLStatement;
-            qryRows.Top = objEventArgs.Top + 1;
+            qryRows.Top = objSQL.Restrict;
             qryRows.Open();
 
             Wxf objWxf = new Wxf();
