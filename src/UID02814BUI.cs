@@ -268,7 +268,6 @@ public class UID02814BUI : Ixlelin.Framework.Business.BaseAction{
        // ACTIVETAB restores the saved grid state into the grid that the view renders.
        oWebWxfPanel = _UID02814BV.ZZWxfPanel;
        base.DbName  = _UID02814BV.DbName; 
-       base.DbName  = _UID02814BV.DbName; 
        base.ZZEventArgs      = _UID02814BV.ZZEventArgs;
        base.ZZVIEW_STATUS_CODE = _UID02814BV.ZZVIEW_STATUS_CODE;
        _UID02814BM.ZZLOGON_ID  = _UID02814BV.ZZLOGON_ID;

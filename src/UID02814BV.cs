@@ -819,7 +819,6 @@ namespace Ixlelin.UserPanel
             // Shows the screen code.
             objUDTDTLM_XUID_CODE.Text = UID_CODE;
             oXForm.AuthObject(objUDTDTLM_XUID_CODE);
-            string OldLabel = _Captions.Caption(UID_CODE, "lbl_XUID_CODE");
             
 			// Field dependencies are loaded and attached after all controls exist, since the
 			// dependencies may refer to any of them.
