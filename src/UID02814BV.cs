@@ -11,14 +11,14 @@ using Ixlelin.Framework.Business;
 namespace Ixlelin.UserPanel
 {
 	/// <summary>
-	/// Screen controller for the detail lines of a stock document. OnInit builds the form, lookup
+	/// The view of the detail lines of a stock document. OnInit builds the form, lookup
 	/// and paged grid. setValue and getValue copy between the form controls and the entity. Render
 	/// adds the toolbars, applies the filters and writes the window.
 	/// </summary>
 	public class UID02814BV
 	{
         //-------------------------------------------------
-        // ้Important Menbers
+        // Important Members
         //-------------------------------------------------
         private const string ZFILE_NAME = "UID02814BV";
         private const string IXLELIN_EDITION = "MIN";
@@ -105,8 +105,8 @@ namespace Ixlelin.UserPanel
 			_UID02814BEntity.UDT_NO = _Convert.ToString(objUDTDTLM_UDT_NO.Text);
 			_UID02814BEntity.UDT_DT = _Convert.ToString(objUDTDTLM_UDT_DT.Text);
             // On the first request only, when IsPostBack is empty, a non-empty lnk_UDTDTLM_UDT_DT
-            // request value replaces the date taken from the hidden date box. On postbacks the box
-            // value is kept.
+            // request value replaces the line key taken from the hidden key box. On postbacks the
+            // box value is kept.
             if(_STATUS_DATA["IsPostBack"] == ""){
                if(ZZGeneral.XRequest("lnk_UDTDTLM_UDT_DT") != ""){
                  _UID02814BEntity.UDT_DT = ZZGeneral.XRequest("lnk_UDTDTLM_UDT_DT");
@@ -139,8 +139,8 @@ namespace Ixlelin.UserPanel
 		/// filled here and are never read back in setValue.
 		/// </summary>
 		public void getValue() {
-			// The document date is also published to the shared tab panels under XUDT_DT, so other
-			// tabs of the document can read it.
+			// The line key is also published to the shared tab panels under XUDT_DT, so other tabs
+			// of the document can read it.
 			objWebPanels["UID02814B", "XUDT_DT"] = _Convert.ToString(_UID02814BEntity.UDT_DT);
 			objUDTDTLM_UDT_NO.Text = _Convert.ToString(_UID02814BEntity.UDT_NO);
 			objUDTDTLM_UDT_DT.Text = _Convert.ToString(_UID02814BEntity.UDT_DT);
@@ -808,7 +808,7 @@ namespace Ixlelin.UserPanel
             objDATA_VFS_UXDIR_CODE.NEW_CELL  = true;
             objDATA_VFS_UXDIR_CODE.NEW_LINE  = true;
             // Index 102002 places the hidden directory code right after UDT_NO (102000) and before
-            // the date (103000).
+            // the line key UDT_DT (103000).
             objDATA_VFS_UXDIR_CODE.Index     = 102002;
             objDATA_VFS_UXDIR_CODE.STATUS_CODE = "HIDDEN";
             oXForm.AddObject(objDATA_VFS_UXDIR_CODE); 
