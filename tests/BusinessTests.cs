@@ -5,7 +5,7 @@ using Ixlelin.Framework.Util;
 using Ixlelin.UserPanel;
 using Xunit;
 
-/// <summary>The jobs of UID02814BM, on a fresh database made from the shipped schema.</summary>
+/// <summary>What UID02814BM does, on a fresh database made from the shipped schema.</summary>
 public class BusinessTests
 {
     public BusinessTests() { TestDb.Fresh(); }

@@ -3,7 +3,7 @@ using System.Linq;
 using Mono.Data.Sqlite;
 using Xunit;
 
-/// <summary>The jobs of the page, run through UID02814BUI as the web host runs it, posted as a browser posts.</summary>
+/// <summary>What the page does, run through UID02814BUI as the web host runs it, posted as a browser posts.</summary>
 public class PageTests
 {
     public PageTests() { TestDb.Fresh(); }
