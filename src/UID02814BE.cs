@@ -5,8 +5,8 @@ using Ixlelin.Framework.Util;
 
 namespace Ixlelin.UserPanel{
 /// <summary>
-/// One detail line of UDTDTLM. Properties mapped to table VARIABLE are not UDTDTLM columns and
-/// appear to be extra values carried alongside the row.
+/// One detail line of UDTDTLM. Properties mapped to table VARIABLE are not UDTDTLM columns: the
+/// business rules fill them from the document header (UDTHDTM) and the item (PARTBLM) for display.
 /// </summary>
 public class UID02814BE : Dot.StreamObject.EntityObject{
 	private string _UDT_NO="";
